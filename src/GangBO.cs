@@ -1,0 +1,6 @@
+/// <summary>The player's record as the server last sent it.</summary>
+public class GangBO
+{
+    public int killPoints;
+    public int experiencePoints;
+}

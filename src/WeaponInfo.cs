@@ -1,0 +1,5 @@
+/// <summary>A weapon of the shop, such as the promo weapon.</summary>
+public class WeaponInfo
+{
+    public long id;
+}
