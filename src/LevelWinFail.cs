@@ -464,10 +464,10 @@ public class LevelWinFail : MonoBehaviour
 
             Constants.shoulShowSuggestionScreen = false;
             // Campaign progress and its achievements apply only when the level played is the
-            // stored level number, above 0 and not 31.
+            // stored level number, above 0 and not 31. Winning it stores the level after it.
             if (PreferenceManager.getLevelNumber() != 31 && Constants.Selected_Level == PreferenceManager.getLevelNumber() && Constants.Selected_Level > 0)
             {
-                PreferenceManager.setLevelNumber(Constants.Selected_Level);
+                PreferenceManager.setLevelNumber(Constants.Selected_Level + 1);
 
                 switch (Constants.Selected_Level)
                 {

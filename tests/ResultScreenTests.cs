@@ -58,6 +58,38 @@ public class ResultScreenTests : World
         Assert.Equal(new[] { "450", "20", "1", "470", "+30" }, Labels());
     }
 
+    // Ends another won level on the same screen.
+    void WinAgain(int level)
+    {
+        Debug.Logs.Clear();
+        Constants.Selected_Level = level;
+        screen.gameObject.SetActive(false);
+        End(kills: 3, gameOver: false);
+    }
+
+    [Fact]
+    public void Win_MovesOnTheStoredCampaignLevelOrHuntCount_WithItsAchievements()
+    {
+        End(kills: 3, gameOver: false);
+        Assert.Equal(3, PreferenceManager.getLevelNumber());
+        Logged("PlayServicesManager.UnlockAchievement YOUR_ACHIEVEMENT_ID_01");
+        WinAgain(1);
+        Assert.Equal(3, PreferenceManager.getLevelNumber());
+        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("PlayServicesManager.UnlockAchievement"));
+        PreferenceManager.setLevelNumber(31);
+        WinAgain(31);
+        Assert.Equal(31, PreferenceManager.getLevelNumber());
+
+        WinAgain(-1);
+        Assert.Equal(2, PreferenceManager.getRandomLevelNumber());
+        Logged("PlayServicesManager.UnlockAchievement YOUR_ACHIEVEMENT_ID_04");
+        Constants.IsSpecialHunt = true;
+        Constants.Special_Selected_Level = 1;
+        WinAgain(0);
+        Assert.Equal(2, PreferenceManager.getSpecialLevelNumber());
+        Logged("PlayServicesManager.UnlockAchievement YOUR_ACHIEVEMENT_ID_09");
+    }
+
     [Fact]
     public void Xp_IsNotGivenForTheTutorialPlayNorForAFinishedLevel()
     {
@@ -66,9 +98,7 @@ public class ResultScreenTests : World
         Run(0.25f);
         Logged("ServerCallHandler.SyncMissionComplete killPoints=30 xp=0 gold=2 cash=450 level=2");
         Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial());
-        Debug.Logs.Clear();
-        screen.gameObject.SetActive(false);
-        End(kills: 3, gameOver: false);
+        WinAgain(2);
         Run(0.25f);
         Logged("ServerCallHandler.SyncMissionComplete killPoints=30 xp=0 gold=2 cash=450 level=2");
     }
