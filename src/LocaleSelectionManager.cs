@@ -122,8 +122,8 @@ public class LocaleSelectionManager : MonoBehaviour
     }
     void OnRightArrow()
     {
-        // Index stays within 0..ElementCount-2, e.g. 0..15 for 17 items.
-        if (Index < ElementCount - 2)
+        // Index stays within 0..ElementCount-1, e.g. 0..16 for 17 items.
+        if (Index < ElementCount - 1)
         {
             Index += 1;
         }

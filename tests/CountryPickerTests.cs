@@ -26,6 +26,23 @@ public class CountryPickerTests : World
     }
 
     [Fact]
+    public void Arrows_ReachTheLastCountryAndStopAtBothEnds()
+    {
+        LocaleSelectionManager picker = Scenes.BuildCountryPicker();
+        Engine.Step(0.25f);
+        // Sixteen presses reach the last country; the seventeenth stays there.
+        for (int press = 0; press < 17; press++)
+            picker.gameObject.SendMessage("OnRightArrow");
+        picker.gameObject.SendMessage("OnSelect");
+        Assert.Equal(17, LocaleSelectionManager.GetLocale());
+        Assert.Equal(Country.Vietnam, LocaleSelectionManager.GetCountry(17));
+        for (int press = 0; press < 17; press++)
+            picker.gameObject.SendMessage("OnLeftArrow");
+        picker.gameObject.SendMessage("OnSelect");
+        Assert.Equal(1, LocaleSelectionManager.GetLocale());
+    }
+
+    [Fact]
     public void Lookups_GiveTheSavedCountryOrUsaAndItsRivals()
     {
         Assert.Equal(-1, LocaleSelectionManager.GetLocale());
