@@ -61,6 +61,7 @@ public class LevelWinFail : MonoBehaviour
 
     void Start()
     {
+        StartCoroutine(LoadingAnim());
         // Extra ad on every third play after the first, e.g. plays 3, 6 and 9.
         if (PreferenceManager.NumberOfTimesGameIsPlayed > 1 && PreferenceManager.NumberOfTimesGameIsPlayed % 3 == 0)
         {

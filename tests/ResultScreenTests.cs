@@ -250,4 +250,19 @@ public class ResultScreenTests : World
         Assert.Equal(2, Debug.Logs.Count(line => line == "ServerCallHandler.SyncMissionComplete killPoints=30 xp=30 gold=2 cash=450 level=2"));
         Assert.True(Shown(screen.MainScreen));
     }
+
+    [Fact]
+    public void ConnectionText_CyclesOneToThreeDots_AndReadsLoadingAfterRetry()
+    {
+        End(kills: 3, gameOver: false);
+        Engine.Step(0.25f);
+        Assert.Equal("Saving.", screen.connectingScreenTxt.text);
+        Engine.Step(1);
+        Assert.Equal("Saving..", screen.connectingScreenTxt.text);
+        Engine.Step(1);
+        Assert.Equal("Saving...", screen.connectingScreenTxt.text);
+        screen.gameObject.SendMessage("OnRetry");
+        Engine.Step(1);
+        Assert.Equal("Loading.", screen.connectingScreenTxt.text);
+    }
 }
