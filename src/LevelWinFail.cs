@@ -7,8 +7,8 @@ using SimpleJSON;
 #region LevelWin and FailScreen
 /// <summary>
 /// Result screen. When enabled with enemies still alive and no game over, it first acts as a revive
-/// offer and sets revive_game_over. Each button handler then runs the normal fail flow before doing
-/// its own work.
+/// offer and sets revive_game_over. Revive takes the offer; each other button handler then runs the
+/// normal fail flow before doing its own work.
 /// </summary>
 public class LevelWinFail : MonoBehaviour
 {
@@ -259,7 +259,18 @@ public class LevelWinFail : MonoBehaviour
     }
     void OnRevive()
     {
-
+        // Takes the revive offer: play goes on where it stopped.
+        if (Constants.revive_game_over)
+        {
+            Constants.revive_game_over = false;
+            HudItems.SetActive(true);
+            GameItems.SetActive(true);
+            hudscript.player.gameObject.SetActive(true);
+            ControlScript.isMovementDisabled = false;
+            BottomArea.MoveToPostion(1, false, 0);
+            MainScreen.MoveToPostion(1, false, 0);
+            gameObject.SetActive(false);
+        }
     }
     void OnRetry()
     {

@@ -165,6 +165,24 @@ public class ResultScreenTests : World
     }
 
     [Fact]
+    public void Revive_TakesTheOfferAndPlayGoesOn_ButDoesNothingOnALostLevel()
+    {
+        End(kills: 2, gameOver: false, enemiesLeft: 3);
+        Run(1);
+        screen.gameObject.SendMessage("OnRevive");
+        Run(3);
+        Assert.False(Constants.revive_game_over || screen.ControlScript.isMovementDisabled);
+        Assert.True(screen.HudItems.activeSelf && screen.GameItems.activeSelf && screen.hudscript.player.gameObject.activeSelf);
+        Assert.False(Shown(screen.MainScreen) || screen.gameObject.activeSelf);
+        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("ServerCallHandler"));
+
+        End(kills: 2, gameOver: true);
+        screen.gameObject.SendMessage("OnRevive");
+        Assert.True(screen.gameObject.activeSelf && screen.ControlScript.isMovementDisabled);
+        Assert.False(screen.HudItems.activeSelf);
+    }
+
+    [Fact]
     public void Retry_StartsOnTheServerSpendsEnergyAndReloadsTheLevel()
     {
         End(kills: 3, gameOver: false);
