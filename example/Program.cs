@@ -62,6 +62,7 @@ public static class Program
         Debug.Log(string.Format("Cash {0}, head shots {1}, bonus {2}, total {3}, kill points {4} of {5}",
             result.CashReward.text, result.HeadShots.text, result.WingShots.text, result.TotalReward.text, result.earnedKP.text, result.totalKP.text));
         Debug.Log("Result screen at " + result.MainScreen.transform.localPosition);
+        Debug.Log("Campaign level now " + PreferenceManager.getLevelNumber());
         result.gameObject.SendMessage("OnNext");
         Load();
 
