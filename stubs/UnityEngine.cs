@@ -13,7 +13,7 @@ namespace UnityEngine
         /// <summary>The first component of type T on an active object.</summary>
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return Engine.ActiveComponents().OfType<T>().FirstOrDefault();
         }
     }
 
@@ -277,7 +277,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
-            List<MonoBehaviour> live = objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> live = ActiveComponents().OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in live.Where(b => !b.started))
             {
                 behaviour.started = true;
@@ -307,6 +307,11 @@ namespace UnityEngine
             time = 0;
             frame = 0;
             Time.timeScale = 1;
+        }
+
+        internal static IEnumerable<Component> ActiveComponents()
+        {
+            return objects.Where(o => o.activeSelf).SelectMany(o => o.components);
         }
 
         internal static void Resume(MonoBehaviour owner, IEnumerator routine)

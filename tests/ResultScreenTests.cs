@@ -75,7 +75,7 @@ public class ResultScreenTests : World
         Logged("PlayServicesManager.UnlockAchievement YOUR_ACHIEVEMENT_ID_01");
         WinAgain(1);
         Assert.Equal(3, PreferenceManager.getLevelNumber());
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("PlayServicesManager.UnlockAchievement"));
+        NothingLoggedStartingWith("PlayServicesManager.UnlockAchievement");
         PreferenceManager.setLevelNumber(31);
         WinAgain(31);
         Assert.Equal(31, PreferenceManager.getLevelNumber());
@@ -111,7 +111,7 @@ public class ResultScreenTests : World
         Run(0.5f);
         Assert.True(Shown(screen.BiteMark) && Shown(screen.BloodShed));
         Run(3.25f);
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("ServerCallHandler"));
+        NothingLoggedStartingWith("ServerCallHandler");
         Run(0.25f);
         Assert.False(Shown(screen.BiteMark) || Shown(screen.BloodShed));
         Logged("ServerCallHandler.SyncMissionComplete killPoints=20 xp=0 gold=1 cash=0 level=2");
@@ -130,7 +130,7 @@ public class ResultScreenTests : World
         End(kills: 0, gameOver: true);
         Assert.True(Shown(screen.BloodShed) && !Shown(screen.BiteMark));
         Run(1.75f);
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("ServerCallHandler"));
+        NothingLoggedStartingWith("ServerCallHandler");
         Run(0.25f);
         Assert.False(Shown(screen.BloodShed));
         Assert.True(Constants.shouldShowPromoWeapon && Shown(screen.retryOnlyDialouge));
@@ -155,7 +155,7 @@ public class ResultScreenTests : World
         Assert.False(screen.HudItems.activeSelf || screen.hudscript.player.gameObject.activeSelf);
         Assert.True(screen.ControlScript.isMovementDisabled);
         Assert.Equal(new[] { "300", "10", "0", "310", "+20" }, Labels());
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("ServerCallHandler"));
+        NothingLoggedStartingWith("ServerCallHandler");
 
         screen.gameObject.SendMessage("OnMainMenu");
         Logged("GAManager.LogDesignEvent Level2:Failure");
@@ -174,7 +174,7 @@ public class ResultScreenTests : World
         Assert.False(Constants.revive_game_over || screen.ControlScript.isMovementDisabled);
         Assert.True(screen.HudItems.activeSelf && screen.GameItems.activeSelf && screen.hudscript.player.gameObject.activeSelf);
         Assert.False(Shown(screen.MainScreen) || screen.gameObject.activeSelf);
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("ServerCallHandler"));
+        NothingLoggedStartingWith("ServerCallHandler");
 
         End(kills: 2, gameOver: true);
         screen.gameObject.SendMessage("OnRevive");
@@ -201,7 +201,7 @@ public class ResultScreenTests : World
         Run(0.25f);
         EnergyManager.EnergyValue = 0;
         screen.gameObject.SendMessage("OnRetry");
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("ServerCallHandler.SyncMissionStart"));
+        NothingLoggedStartingWith("ServerCallHandler.SyncMissionStart");
         Assert.Equal("Menu", SwitchScreenScript.Target);
 
         EnergyManager.EnergyValue = 5;
@@ -224,7 +224,8 @@ public class ResultScreenTests : World
         Run(0.25f);
         PreferenceManager.NumberOfTimesGameIsPlayed = 1;
         screen.gameObject.SendMessage("OnNext");
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("TapdaqManager.Show") || line.StartsWith("TapdaqManager.show"));
+        NothingLoggedStartingWith("TapdaqManager.Show");
+        NothingLoggedStartingWith("TapdaqManager.show");
         Assert.False(Constants.IsLevelOver);
         Assert.Equal(0, Constants.kill_count_soldier);
         Assert.True(Constants.isComingFromTutorial && !Constants.isComingFromGameplay);

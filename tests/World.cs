@@ -30,4 +30,9 @@ public abstract class World
     {
         Assert.Contains(line, Debug.Logs);
     }
+
+    protected static void NothingLoggedStartingWith(string prefix)
+    {
+        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith(prefix));
+    }
 }
