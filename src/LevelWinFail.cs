@@ -7,8 +7,8 @@ using SimpleJSON;
 #region LevelWin and FailScreen
 /// <summary>
 /// Result screen. When enabled with enemies still alive and no game over, it first acts as a revive
-/// offer and sets revive_game_over. Revive takes the offer; each other button handler then runs the
-/// normal fail flow before doing its own work.
+/// offer and sets revive_game_over. Revive takes the offer; the first other button handler pressed
+/// then runs the normal fail flow, which ends the offer, before doing its own work.
 /// </summary>
 public class LevelWinFail : MonoBehaviour
 {
@@ -42,7 +42,7 @@ public class LevelWinFail : MonoBehaviour
     public TextMesh connectingScreenTxt = null;
     /// <summary>
     /// Delay in seconds before the blood overlays clear and the mission result is sent: 4 after a
-    /// bite death, 2 otherwise.
+    /// bite death, 2 otherwise. A declined revive sends its result at once.
     /// </summary>
     private float waitTime = 4f;
     private string messageToShowOnConnectionScreen = "Saving";
@@ -116,7 +116,8 @@ public class LevelWinFail : MonoBehaviour
 
     /// <summary>
     /// Runs the win or fail flow. When called from a revive offer, the game is first marked over so
-    /// SetValues takes the fail branch. SetValues must run after that flag is set.
+    /// SetValues takes the fail branch. SetValues must run after that flag is set; the offer ends
+    /// after it, so no later button settles the level again.
     /// </summary>
     void level_win_virtual_enable()
     {
@@ -143,6 +144,7 @@ public class LevelWinFail : MonoBehaviour
         Constants.BeginPressed = false;
 
         SetValues();
+        Constants.revive_game_over = false;
 
         // Only a game over gets the blood overlays. A win leaves the screen to slide in when the
         // server sync succeeds.
@@ -161,8 +163,8 @@ public class LevelWinFail : MonoBehaviour
                 waitTime = 2;
             }
 
-            // ServerCallMissionComplete waits the same waitTime before sending, so the overlays
-            // clear as the sync starts.
+            // Outside a declined revive, ServerCallMissionComplete waits the same waitTime before
+            // sending, so the overlays clear as the sync starts.
             Invoke("ShowLevelWinFail", waitTime);
         }
     }
@@ -544,7 +546,8 @@ public class LevelWinFail : MonoBehaviour
         }
 
         // Outside the revive path the labels are written here. On the revive path
-        // preProcessingRevive already wrote them, so only the gold bonus is added.
+        // preProcessingRevive already wrote them, so only the head shot cash that its total shows
+        // and the gold bonus are added.
         if (!Constants.revive_game_over)
         {
             // A plain failure shows and sends zero cash and XP. Kill points are still shown and
@@ -576,6 +579,7 @@ public class LevelWinFail : MonoBehaviour
         }
         else
         {
+            cashToGive += (Constants.HeadShots * 10);
             goldToGive += Constants.BonusCount;
         }
 
@@ -624,14 +628,15 @@ public class LevelWinFail : MonoBehaviour
     IEnumerator ServerCallMissionComplete(int cashToGive, int goldToGive, int killPointsToGive, int xpToGive, bool won)
     {
         // Waits waitTime in total (1 s, then the rest), matching the ShowLevelWinFail invoke. A
-        // win waits one frame.
-        if (Constants.isGameOver)
+        // win waits one frame. A declined revive sends at once, since the button that declined it
+        // may load another scene straight after, which would end this coroutine.
+        if (Constants.isGameOver && !Constants.revive_game_over)
         {
             yield return new WaitForSeconds(1);
             yield return new WaitForSeconds(waitTime - 1);
 
         }
-        else
+        else if (!Constants.revive_game_over)
             yield return null;
         Constants.AppendIfContainsAndLog(ref Constants.EventTutorialFinish, ":CallSent", "TutorialComplete");
         ServerCallHandler.SyncMissionComplete(this, EnergyManager.EnergyValue, HealthManager.HealthValue, 3f, killPointsToGive, xpToGive, goldToGive, cashToGive, 1, Constants.Selected_Level, (code, msg) =>

@@ -157,11 +157,22 @@ public class ResultScreenTests : World
         Assert.Equal(new[] { "300", "10", "0", "310", "+20" }, Labels());
         NothingLoggedStartingWith("ServerCallHandler");
 
+        // The menu's scene load ends the screen, so the failure, with the total shown, is sent first.
         screen.gameObject.SendMessage("OnMainMenu");
         Logged("GAManager.LogDesignEvent Level2:Failure");
-        Run(2);
+        Logged("ServerCallHandler.SyncMissionComplete killPoints=20 xp=20 gold=1 cash=310 level=2");
         Logged("GAManager.LogDesignEvent Mission1:Fail");
         Logged("Application.LoadLevel LoadingScene");
+
+        // More Games declines the offer too; Next after it settles nothing again.
+        screen.gameObject.SetActive(false);
+        End(kills: 2, gameOver: false, enemiesLeft: 3);
+        Debug.Logs.Clear();
+        screen.gameObject.SendMessage("OnMoreGames");
+        screen.gameObject.SendMessage("OnNext");
+        Run(3);
+        Assert.Single(Debug.Logs, line => line.StartsWith("ServerCallHandler.SyncMissionComplete"));
+        Assert.Equal(2, PreferenceManager.getHuntsNumber());
     }
 
     [Fact]
