@@ -41,7 +41,7 @@ public class TrainSniperHeliActivationScript : MonoBehaviour
 
 		// Speed 0 holds the clip at its current frame, and setting speed back to 1 continues from
 		// there.
-		GetComponent<Animation>()[level.ToString()].speed = 0.0f;
+		GetComponent<Animation>()[level].speed = 0.0f;
 
 		// Resumes only once the total soldier kill count reaches id.
 		while(Constants.kill_count_soldier < id)
@@ -51,7 +51,7 @@ public class TrainSniperHeliActivationScript : MonoBehaviour
 
 		yield return new WaitForSeconds(1);
 
-		GetComponent<Animation>()[level.ToString()].speed = 1;
+		GetComponent<Animation>()[level].speed = 1;
 	}
 
 	void ActivateHandAnim()
@@ -69,7 +69,7 @@ public class TrainSniperHeliActivationScript : MonoBehaviour
 
 	void ShowHud(int flag)
 	{
-		bool setActive = (flag == 1) ? true : false;
+		bool setActive = flag == 1;
 
 		HudItems.gameObject.SetActive(setActive);
 		GameItems.gameObject.SetActive(setActive);
