@@ -64,9 +64,7 @@ public class LocaleSelectionManager : MonoBehaviour
     /// </summary>
     public static Country GetCountry(int id)
     {
-        List<Country> list = new List<Country>(CountryOrder.Keys);
-
-        foreach (var item in list)
+        foreach (var item in CountryOrder.Keys)
         {
             if (CountryOrder[item] == id)
                 return item;
@@ -102,15 +100,15 @@ public class LocaleSelectionManager : MonoBehaviour
     LocalityItem[] locales;
     void Start()
     {
-        // Lays items out 200 apart starting at -275, e.g. England (3) sits at x = 125. Update
-        // scrolls by the Jump field, so the two line up only when that field is also 200.
+        // Lays items out Spacing (200) apart starting at -275, e.g. England (3) sits at x = 125.
+        // Update scrolls by the Jump field, so the two line up only when that field is also 200.
         float Offset = -275f;
-        float Jump = 200;
+        float Spacing = 200;
         LocalityItem[] items = GetComponentsInChildren<LocalityItem>();
 
         foreach(LocalityItem item in items)
         {
-            item.transform.localPosition = Vector3.right * (Offset + (CountryOrder[item._Country] - 1) * Jump) + Vector3.up * item.transform.localPosition.y + Vector3.forward * item.transform.localPosition.z;
+            item.transform.localPosition = Vector3.right * (Offset + (CountryOrder[item._Country] - 1) * Spacing) + Vector3.up * item.transform.localPosition.y + Vector3.forward * item.transform.localPosition.z;
         }
         
         ElementCount = items.Length;
