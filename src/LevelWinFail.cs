@@ -299,7 +299,7 @@ public class LevelWinFail : MonoBehaviour
             // Energy is spent only after the server accepts the start.
             ServerCallHandler.SyncMissionStart
                 (this, EnergyManager.EnergyValue, HealthManager.HealthValue, 3f, 1, Constants.Selected_Level
-                    , new System.Action<ServerConstants.ResponceStatusCodes, string>((code, msg) =>
+                    , (code, msg) =>
             {
                 switch (code)
                 {
@@ -323,7 +323,7 @@ public class LevelWinFail : MonoBehaviour
                 // Runs for every response code, after any scene load was requested.
                 loadingScreen.MoveToPostion(1);
 
-            })
+            }
                 );
         }
         else
